@@ -89,9 +89,9 @@ namespace KDTest
 		public void NextStage()
 		{
 			_stage++;
-			// Capped at _tree.Count so extra clicks do not build up steps that right-clicks must
-			// undo.
-			_stage = Math.Min(_stage, _tree.Count);
+			// Capped at the split count of the last paint so extra clicks do not build up steps
+			// that right-clicks must undo.
+			_stage = Math.Min(_stage, _count);
 			Refresh();
 		}
 

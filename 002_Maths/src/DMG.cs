@@ -16,12 +16,24 @@ namespace Maths
 		public Vector Covariance
 		{
 			get{ return _covariance; }
-			set{ _covariance = value; }
+			set
+			{
+				_covariance = value;
+				// The covariance holds the diagonal of the matrix; its reciprocals and the
+				// normalising factor are cached when it is set.
+				_inverse = new Vector( _covariance.Size );
+				double det = 1;
+				for( int i=0;i<_covariance.Size;i++)
+				{
+					_inverse[i] = 1/_covariance[i];
+					det *= _covariance[i];
+				}
+				_a = 1/Math.Sqrt( Math.Pow(2*Math.PI,_covariance.Size)*det );
+			}
 		}
 
 		/// <summary>
-		/// Each covariance element multiplies its squared offset directly, so the values act as
-		/// per-dimension weights.
+		/// Each squared offset is divided by its variance, the covariance element.
 		/// </summary>
 		public double Calculate(Vector x)
 		{
@@ -31,7 +43,7 @@ namespace Maths
 			double dist = 0;
 			for( int i=0;i<x.Size;i++)
 			{
-				dist += Math.Pow(x[i],2)*_covariance[i];
+				dist += Math.Pow(x[i],2)*_inverse[i];
 			}
 			return _a*Math.Pow( Math.E ,-(dist/2));
 		}

@@ -54,9 +54,8 @@ namespace Maths
 		{
 			double temp = _b *(x*x - x*_2m + _ms);
 
-			// The factor is -x, not -(x-mean), so it is only the exact derivative when mean is
-			// zero.
-			return -x*_a* Math.Pow( Math.E , temp );
+			// The factor -(x-mean) makes this the derivative of Gaussian.
+			return (_2m/2-x)*_a* Math.Pow( Math.E , temp );
 		}
 	}
 
@@ -77,9 +76,8 @@ namespace Maths
 		public double Calculate( double x )
 		{
 			double temp1 = _b *(x*x - x*_2m + _ms);
-			// 1 + b*2x^2 equals 1 - x^2/sigma^2, the factor of the second derivative about zero
-			// mean.
-			double temp2 = 1 + _b * (2*x*x);
+			// 1 + 2b(x-mean)^2 equals 1 - (x-mean)^2/sigma^2, the factor of the second derivative.
+			double temp2 = 1 + 2*temp1;
 			return temp2*_a*Math.Pow( Math.E , temp1 );
 		}
 	}

@@ -99,9 +99,9 @@ namespace Maths
 					Vector returnVector = branchAndBound((KDNode)h.Data, query, min_dist );
 
 					//If the returned value is not empty we know a better point was found
-					//Otherwise we can stop
+					//Otherwise a later entry can still hold one
 					if( returnVector == Vector.Empty )
-						break;
+						continue;
 
 					//Update min_dist
 
@@ -298,12 +298,18 @@ namespace Maths
 			ArrayList right = new ArrayList();
 			foreach(Vector v in values)
 			{
-				// If every value in the chosen dimension is equal, all go right and the left child
-				// is null.
 				if( v[dimension] < mean )
 					left.Add(v);
 				else
 					right.Add(v);
+			}
+
+			// Equal points cannot be divided: one side gets them all, so they become one leaf
+			// that holds them all, even past leafSize.
+			if( left.Count == 0 || right.Count == 0 )
+			{
+				node.Data = (Vector[])(values.ToArray(typeof(Vector)));
+				return node;
 			}
 
 			// Stored as (dimension, mean), read back by the searches as Split[0] and Split[1].

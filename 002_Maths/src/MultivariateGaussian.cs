@@ -31,9 +31,8 @@ namespace Maths
 		public double Calculate(Vector x)
 		{
 			
-			// 1/(2*pi*sqrt(det)) is the normalising factor for two dimensions only; other sizes
-			// are not scaled right.
-			double temp1 = 1/((2*Math.PI)*Math.Sqrt(_det));
+			// 1/((2*pi)^(n/2)*sqrt(det)) is the normalising factor for n dimensions.
+			double temp1 = 1/(Math.Pow(2*Math.PI,x.Size/2.0)*Math.Sqrt(_det));
 
 			Vector diff = x - Mean;
 
