@@ -20,6 +20,11 @@ namespace Tests
 			Assert.Equal( new Point(1,1), hull.Center );
 			Assert.Equal( 4, hull.Width );
 			Assert.Equal( 3, hull.Height );
+
+			// One point is its own hull, no points have none, and points on one line end the walk.
+			Assert.Equal( new Point[]{ new Point(3,4) }, ConvexHull.Create( new Point[]{ new Point(3,4) } ).Path );
+			Assert.Throws<ArgumentException>( () => ConvexHull.Create( new Point[0] ) );
+			Assert.Equal( 0, ConvexHull.Create( new Point[]{ new Point(2,2), new Point(1,1), new Point(0,0), new Point(3,3) } ).Area );
 		}
 
 		[Fact]
@@ -32,6 +37,8 @@ namespace Tests
 			Assert.Equal( new Vector( -3, -3, -3 ), a - b );
 			Assert.Equal( new Vector( 2, 4, 6 ), 2*a );
 			Assert.Equal( 32, a ^ b );
+			Assert.Equal( "[1, 2, 3]", a.ToString() );
+			Assert.Equal( "[]", Vector.Empty.ToString() );
 
 			Vector row = ~a;
 			Assert.Equal( VectorOrientation.Horizontal, row.Orientation );

@@ -26,6 +26,8 @@ namespace Maths
 
 			ArrayList hull = new ArrayList();
 
+			if( points.Length == 0 )
+				throw new ArgumentException("A hull needs at least one point");
 
 			// Starts at Int32.MaxValue so any real point wins; on ties the first point with the
 			// smallest Y is kept.
@@ -48,9 +50,9 @@ namespace Maths
 			do
 			{
 				next = findNext( current, points );
-				// The walk stops once it wraps back to the start point, so the hull never repeats
-				// its first point.
-				if( next == (Point)hull[0] )
+				// The walk stops once it comes back to a point it has taken: the start on a hull,
+				// an inner point when all points lie on one line. No point repeats.
+				if( hull.Contains( next ) )
 					break;
 				current = next;
 				hull.Add( current );
@@ -95,7 +97,8 @@ namespace Maths
 				if( inside == true )
 					return next;
 			}
-			return Point.Empty;
+			// A lone point has no next one, so the walk stays on it and ends.
+			return current;
 		}
 
 	}

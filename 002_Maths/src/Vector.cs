@@ -120,7 +120,9 @@ namespace Maths
 
 		public override string ToString()
 		{
-			// Reads element 0 directly, so a zero-length vector throws here.
+			// A zero-length vector has no element 0 to start from.
+			if( Size == 0 )
+				return "[]";
 			string ret = string.Format("[{0}",_elements[0]);
 			for(int i=1;i<Size;i++)
 				ret+=string.Format(", {0}",_elements[i]);
