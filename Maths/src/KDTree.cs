@@ -260,22 +260,20 @@ namespace Maths
 			{
 				//loop over the range of the dimension
 
-				double maxValue, minValue;
-				// The names are swapped: maxValue collects the minimum and minValue the maximum,
-				// so range below is max minus min.
-				maxValue = double.MaxValue;
-				minValue = double.MinValue;
+				double minValue, maxValue;
+				minValue = double.MaxValue;
+				maxValue = double.MinValue;
 				foreach(Vector v in values)
 				{
-					if( v[i] < maxValue)
-						maxValue = v[i];
-					if( v[i] > minValue)
+					if( v[i] < minValue)
 						minValue = v[i];
+					if( v[i] > maxValue)
+						maxValue = v[i];
 				}
 
 				// Example: values 2, 5 and 9 give a range of 9 - 2 = 7; the widest-range dimension
 				// is split.
-				double range = minValue-maxValue;
+				double range = maxValue-minValue;
 				if( range > maxRange )
 				{
 					maxRange = range;
