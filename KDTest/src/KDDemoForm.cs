@@ -237,8 +237,7 @@ namespace KDTest
 			for (int i = 0; i < numPoints; i++)
 				points.Add(new Vector(new double[] { 10 + _rand.Next(kdPanel.Width-20), 10+_rand.Next(kdPanel.Height-20) }));
 			
-			KDTree kd = new KDTree(points, (int) leafSizeNUD.Value);
-			return kd;
+			return new KDTree(points, (int) leafSizeNUD.Value);
 		}
 
 		private void kdPanel_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -125,7 +125,7 @@ namespace KDTest
 				}
 				else {
 					if ((Mode == KDPanelMode.Build && _count < _stage) || Mode == KDPanelMode.NearestNeighbor)
-						g.DrawLine(Pens.Black, bounds.Left, (float) n.Split[1], bounds.Right, (float) n.Split[1]);
+						g.DrawLine(Pens.Black, bounds.Left, split, bounds.Right, split);
 					
 					RectangleF left		= new RectangleF(bounds.Left, bounds.Top, bounds.Width, split - bounds.Top);
 					RectangleF right	= new RectangleF(bounds.Left, split, bounds.Width, bounds.Bottom - split); 

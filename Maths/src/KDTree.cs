@@ -46,9 +46,7 @@ namespace Maths
 			Heap searches = new Heap( _count );
 			_visited = 0;
 
-			Vector ret = nearestNeighbor( _root, query, searches );
-
-			return ret;
+			return nearestNeighbor( _root, query, searches );
 		}
 
 		private Vector nearestNeighbor( KDNode node, Vector query, Heap searches )

@@ -88,8 +88,7 @@ namespace Maths
 				double retVal = 0;
 				foreach(double d in _elements )
 				{
-					double t = (double)d;
-					retVal += t*t;
+					retVal += d*d;
 				}
 				return Math.Sqrt(retVal);
 			}
