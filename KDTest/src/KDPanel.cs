@@ -138,9 +138,9 @@ namespace KDTest
 			}
 			else {
 				foreach (Vector v in n.Data) {
-					// Offsets by half of MIN_SIZE to centre the 10-pixel dot on the point.
-					float x = (float) v[0] - 5;
-					float y = (float) v[1] - 5;
+					// Offsets by half of MIN_SIZE to centre the dot on the point.
+					float x = (float) v[0] - MIN_SIZE/2;
+					float y = (float) v[1] - MIN_SIZE/2;
 					g.FillEllipse(POINT_BRUSH, x, y, MIN_SIZE, MIN_SIZE);
 				}
 			}
